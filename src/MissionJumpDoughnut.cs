@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Each call adds its progress value directly. With a target of 3, three calls of 1 complete the
+/// mission.
+/// </summary>
+public class MissionJumpDoughnut : Mission
+{
+	private bool tempcheck;
+	public override void RecordProgress(float progress)
+	{
+		if (missionDataPrefs.state != MissionState.IN_PROGRESS)
+		{
+			return;
+		}
+		missionDataPrefs.currentValue += progress;
+		tempcheck = CheckProgress();
+		if (tempcheck && missionSlot != null)
+		{
+			missionSlot.MissionCompleted();
+		}
+	}
+
+	/// <summary>
+	/// Clamping keeps currentValue at or below targetValue once the mission is done.
+	/// </summary>
+	public override bool CheckProgress()
+	{
+		if (missionDataPrefs.currentValue >= missionData.targetValue)
+		{
+			missionDataPrefs.state = MissionState.COMPLETED;
+			missionDataPrefs.currentValue = missionData.targetValue;
+			return true;
+		}
+		return false;
+	}
+
+	public override void ResetProgress()
+	{
+		base.ResetProgress();
+	}
+}
