@@ -201,6 +201,7 @@ public class ManagerAds : Singleton<ManagerAds> {
     public void LoadVideoReward_GiveCurrency( Price price , DoSomethingOnCloseAds doSomethingOnCloseAds ){
 
         this.doSomethingOnCloseAds = doSomethingOnCloseAds ;
+        lastPrice = price ;
 
         if( !mustShow ) {
             GiveCurrencyAds();
@@ -209,7 +210,6 @@ public class ManagerAds : Singleton<ManagerAds> {
 
         
         if( CanWathcVideoReward() ){
-            lastPrice = price ;
             // GiveCurrencyAds wraps the caller's callback, which runs after the currency is
             // granted.
             ShowRewardVideo(  ADS_TYPE_CONTROLLER.HEYZAP ,  new DoSomethingOnCloseAds( GiveCurrencyAds ) );

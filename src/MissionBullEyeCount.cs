@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Reward amounts are summed straight into currentValue until they reach the target.
+/// Each bull's-eye hit adds its progress value directly, until the target is reached.
 /// </summary>
-public class MissionTargetTotalReward : Mission
+public class MissionBullEyeCount : Mission
 {
 	private bool tempcheck;
 	public override void RecordProgress(float progress)
@@ -21,7 +21,7 @@ public class MissionTargetTotalReward : Mission
 	}
 
 	/// <summary>
-	/// Clamping drops any reward that goes past targetValue.
+	/// Clamping keeps currentValue at or below targetValue once the mission is done.
 	/// </summary>
 	public override bool CheckProgress()
 	{

@@ -1,0 +1,4 @@
+public enum ADS_TYPE_CONTROLLER {
+	HEYZAP ,
+	CUSTOM
+}

@@ -1,0 +1,3 @@
+public enum Analitycs_INCENTIVE_VIDEO_TYPE {
+	CREDIT_STORE_VIDEO_REWARD
+}

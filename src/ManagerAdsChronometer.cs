@@ -1,0 +1,7 @@
+/// <summary>
+/// Times the rewarded ads from the last one watched.
+/// </summary>
+public class ManagerAdsChronometer : Singleton<ManagerAdsChronometer> {
+
+	public Chronometer chrono = new Chronometer();
+}

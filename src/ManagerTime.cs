@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ManagerTime : Singleton<ManagerTime> {
+
+	public bool isInternetAvailable {
+		get { return Application.internetReachability != NetworkReachability.NotReachable ; }
+	}
+}
