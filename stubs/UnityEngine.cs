@@ -55,9 +55,10 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent( typeof( T ) ); }
 
-		public Component AddComponent( Type type )
+		public Component AddComponent( Type type ) { return Attach( (Component)Activator.CreateInstance( type ) ); }
+
+		Component Attach( Component c )
 		{
-			Component c = (Component)Activator.CreateInstance( type );
 			c.gameObject = this;
 			components.Add( c );
 			if( activeInHierarchy ) PlayerLoop.Wake( c );
@@ -101,13 +102,7 @@ namespace UnityEngine
 		internal GameObject Clone()
 		{
 			GameObject go = new GameObject( name + "(Clone)" ) { active = active };
-			foreach( Component c in components )
-			{
-				Component copy = c.Copy();
-				copy.gameObject = go;
-				go.components.Add( copy );
-				if( go.active ) PlayerLoop.Wake( copy );
-			}
+			foreach( Component c in components ) go.Attach( c.Copy() );
 			return go;
 		}
 
