@@ -53,7 +53,7 @@ public class AdmobAdsController : MonoBehaviour, IAds  {
     private bool mustLaunchAdsFailed    = false ;
 
     /// <summary>
-    /// Only detaches handlers. The ad objects live until OnDestroy.
+    /// Only detaches handlers. The current ad objects are destroyed in OnDestroy.
     /// </summary>
     void OnDisable(){
     	UnsubscribeInterstitial();
@@ -116,7 +116,7 @@ public class AdmobAdsController : MonoBehaviour, IAds  {
     }
 
     public void HideAdBanner(){
-    	Debug.Log( TAG + "HideAdBanner: " + IsBannerAdAvailable() + ", banner: " + bannerAd.ToString());
+    	Debug.Log( TAG + "HideAdBanner: " + IsBannerAdAvailable() + ", banner: " + bannerAd );
 
         if( IsBannerAdAvailable() ) {
         	bannerAd.Hide();
@@ -230,6 +230,9 @@ public class AdmobAdsController : MonoBehaviour, IAds  {
     /// </summary>
     private void InterstitialRequest(){
         UnsubscribeInterstitial();
+        if( interstitialAd != null ){
+        	interstitialAd.Destroy();
+        }
         interstitialAd = new InterstitialAd(INTERSTITIAL_ID);
         interstitialAd.OnAdLoaded   += OnAdLoadedInterstitial;
         interstitialAd.OnAdOpening  += OnAdOpeningInterstitial;
@@ -243,9 +246,9 @@ public class AdmobAdsController : MonoBehaviour, IAds  {
     /// PreLoad rewarded video
     /// </summary>
     private void RewardedVideoRequest(){
-       UnsubscribeRewarded();
         //Initialize RewardedVideoAd SingleTon
         rewardedVideoAd = RewardBasedVideoAd.Instance;
+       UnsubscribeRewarded();
         rewardedVideoAd.OnAdLoaded   += OnAdLoadedRewarded;
         rewardedVideoAd.OnAdOpening  += OnAdOpeningRewarded;
         rewardedVideoAd.OnAdFailedToLoad += OnAdFailedToLoadRewarded;
@@ -332,6 +335,7 @@ public class AdmobAdsController : MonoBehaviour, IAds  {
        if( bannerAd != null ) {
        		bannerAd.Hide();
        		bannerAd.Destroy();
+       		bannerAd = null ;
         }
         
         Debug.LogError( TAG + "OnAdFailedToLoadBanner: " + e.Message );
@@ -349,6 +353,8 @@ public class AdmobAdsController : MonoBehaviour, IAds  {
     }
 	private void OnAdClosedInterstitial(object sender, EventArgs e) {
     	Debug.Log( TAG + "OnAdClosedInterstitial");
+    	// A shown interstitial cannot be shown again, so it is destroyed once closed.
+    	((InterstitialAd)sender).Destroy();
     	// SDK callbacks only raise flags. The game-side work runs in Update on the Unity main
     	// thread.
     	mustCheckInterstitial = true ; 

@@ -21,6 +21,25 @@ public class AdsTests : SceneTest
 	}
 
 	[Fact]
+	public void AFailedBannerIsDroppedSoHidingWorksAndShowingRequestsANewOne()
+	{
+		SaveConsent();
+		Launch();
+		scene.admobAdsController.BANNER_ID = string.Empty;
+		scene.managerAds.ShowAdBanner();
+		PlayerLoop.Run( 0.1f );
+		Assert.Equal( 1 , Count( "banner destroyed" ) );
+
+		scene.admobAdsController.BANNER_ID = "banner-ad-unit";
+		scene.managerAds.HideAdBanner();
+		scene.managerAds.ShowAdBanner();
+		PlayerLoop.Run( 0.1f );
+		Assert.Equal( 1 , Count( "banner loaded" ) );
+		Assert.Equal( 1 , Count( "banner destroyed" ) );
+		Assert.EndsWith( "banner shown at the Bottom\n" , Printed );
+	}
+
+	[Fact]
 	public void InterstitialIsRequestedWhenMissingThenShownWithTheFollowUpAfterClose()
 	{
 		SaveConsent();
