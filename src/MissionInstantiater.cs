@@ -72,15 +72,14 @@ public class MissionInstantiater : MonoBehaviour {
         MissionData[] arrayJumpCount = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.JUMP_COUNT);
         MissionData[] arrayCustomize = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.CUSTOMIZE_CAR);
         MissionData[] arrayDestroyLampPosts = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.DESTROY_BREAKABLES);
-        // This array holds SPEED_LIMIT_TIME data despite its name.
-        MissionData[] arrayNitrosUsed = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.SPEED_LIMIT_TIME);
+        MissionData[] arraySpeedLimitTime = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.SPEED_LIMIT_TIME);
         MissionData[] arrayScratchCount = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.SCRATCH_COUNT);
         MissionData[] arrayJumpTruck = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.JUMP_TRUCK);
         MissionData[] arrayJumpDoughnut = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.JUMP_DOUGHNUT);
-        MissionData[] arrayJumpTubePlatForm = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.JUMP_TUBE_PLATFORM);
+        MissionData[] arrayJumpTubePlatform = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.JUMP_TUBE_PLATFORM);
         MissionData[] arrayCompleteChallengeCount = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.COMPLETE_CHALLENGE_COUNT);
         MissionData[] arrayBullEyeCount = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.BULLEYE_COUNT);
-        MissionData[] arrayBulleEyeCountReward = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.BULLEYE_REWARD_COUNT);
+        MissionData[] arrayBullEyeRewardCount = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.BULLEYE_REWARD_COUNT);
         MissionData[] arrayBurnoutTimeAtOnce = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.BURNOUT_TIME_AT_ONCE);
         MissionData[] arrayRepairCar = Singleton<EconomyManager>.instance.missionDAO.GetMissionsDataByType(MissionType.REPAIR_CAR);
 
@@ -134,11 +133,10 @@ public class MissionInstantiater : MonoBehaviour {
             destroyLampPostList.Add((MissionDestroyObject)Instantiate(arrayDestroyLampPosts[i], prefabMissionDestroyLampPosts, parentDestroyLampPosts));
         }
 
-        // SPEED_LIMIT_TIME missions are built here from arrayNitrosUsed.
         List<MissionSpeedLimitTime> speedLimitTimeList = new List<MissionSpeedLimitTime>();
-        for (int i = 0; i < arrayNitrosUsed.Length; i++)
+        for (int i = 0; i < arraySpeedLimitTime.Length; i++)
         {
-            speedLimitTimeList.Add((MissionSpeedLimitTime)Instantiate(arrayNitrosUsed[i], prefabMissionSpeedLimitTime, parentMissionsSpeedLimitTime));
+            speedLimitTimeList.Add((MissionSpeedLimitTime)Instantiate(arraySpeedLimitTime[i], prefabMissionSpeedLimitTime, parentMissionsSpeedLimitTime));
         }
 
         List<MissionScratchCount> scratchCountList = new List<MissionScratchCount>();
@@ -160,9 +158,9 @@ public class MissionInstantiater : MonoBehaviour {
         }
 
         List<MissionJumpTubePlatform> jumpTubePlatformList = new List<MissionJumpTubePlatform>();
-        for (int i = 0; i < arrayJumpTubePlatForm.Length; i++)
+        for (int i = 0; i < arrayJumpTubePlatform.Length; i++)
         {
-            jumpTubePlatformList.Add((MissionJumpTubePlatform)Instantiate(arrayJumpTubePlatForm[i], prefabMissionJumpTubePlatform, parentMissionsJumpTubePlatform));
+            jumpTubePlatformList.Add((MissionJumpTubePlatform)Instantiate(arrayJumpTubePlatform[i], prefabMissionJumpTubePlatform, parentMissionsJumpTubePlatform));
         }
 
 		List<MissionCompleteChallengeCount> completeChallengeCountList = new List<MissionCompleteChallengeCount>();
@@ -178,15 +176,15 @@ public class MissionInstantiater : MonoBehaviour {
 		}
 
 		List<MissionBullEyeRewardCount> bullEyeRewardCountList = new List<MissionBullEyeRewardCount>();
-		for (int i = 0; i < arrayBulleEyeCountReward.Length; i++)
+		for (int i = 0; i < arrayBullEyeRewardCount.Length; i++)
 		{
-			bullEyeRewardCountList.Add((MissionBullEyeRewardCount)Instantiate(arrayBulleEyeCountReward[i], prefabMissionBullEyeRewardCount, parentMissionBullEyeRewardCount));
+			bullEyeRewardCountList.Add((MissionBullEyeRewardCount)Instantiate(arrayBullEyeRewardCount[i], prefabMissionBullEyeRewardCount, parentMissionBullEyeRewardCount));
 		}
 
-		List<MissionBurnoutTimeAtOnce> burnoutTimeAtOnce = new List<MissionBurnoutTimeAtOnce>();
+		List<MissionBurnoutTimeAtOnce> burnoutTimeAtOnceList = new List<MissionBurnoutTimeAtOnce>();
 		for (int i = 0; i < arrayBurnoutTimeAtOnce.Length; i++)
 		{
-			burnoutTimeAtOnce.Add((MissionBurnoutTimeAtOnce)Instantiate (arrayBurnoutTimeAtOnce[i], prefabMissionBurnoutTimeAtOnce, parentMissionBurnoutTimeAtOnce));
+			burnoutTimeAtOnceList.Add((MissionBurnoutTimeAtOnce)Instantiate (arrayBurnoutTimeAtOnce[i], prefabMissionBurnoutTimeAtOnce, parentMissionBurnoutTimeAtOnce));
 		}
 
 		List<MissionRepairCar> repairCarList = new List<MissionRepairCar>();
@@ -213,7 +211,7 @@ public class MissionInstantiater : MonoBehaviour {
 		manager.completeChallengeCountMissions	= completeChallengeCountList;
 		manager.bullEyeCountMissions 			= bullEyeCountList;
 		manager.bullEyeRewardCountMissions		= bullEyeRewardCountList;
-		manager.burnoutTimeAtOnceMissions		= burnoutTimeAtOnce;
+		manager.burnoutTimeAtOnceMissions		= burnoutTimeAtOnceList;
 		manager.repairCarMissions				= repairCarList;
 
 		// Init runs last and only once, after all missions have their missionData set by
